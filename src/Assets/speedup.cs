@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class speedup : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	    
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	   
+	}
+    void OnTriggerEnter (Collider other)
+    {
+        if(other.GetComponent<Collider>().tag == "speedup")
+        {
+            print ("hahaha");
+            gameObject.GetComponent<SplineWalker> ().Speed = 6;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace FluffyUnderware.Curvy
+{
+    public enum CurvyUpdateMethod
+    {
+        Update,
+        LateUpdate,
+        FixedUpdate
+    }
+
+}

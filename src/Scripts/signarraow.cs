@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class activecab1select : MonoBehaviour {
+
+	public GameObject Select;
+	public GameObject cab2text;
+	public GameObject cab2buy;
+	public GameObject cab3text;
+	public GameObject cab3buy;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void Update () {
+		if(gameObject.activeSelf)
+		{
+			Select.SetActive(true);
+			cab2text.SetActive(false);
+			cab2buy.SetActive(false);
+			cab3text.SetActive(false);
+			cab3buy.SetActive(false);
+
+
+		}
+	}
+}
