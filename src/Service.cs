@@ -88,9 +88,9 @@ public class Service : MonoBehaviour {
         {
             if (order_num == 1)
             {
-                _Coin = PlayerPrefs.GetInt("Coin", 0);
+                _Coin = PlayerPrefs.GetInt("coins", 0);
                 _Coin += 500;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                PlayerPrefs.SetInt("coins", _Coin);
                 GlobalValue.TheRecordNumber[0] = 1;
                 PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobalValue.TheRecordNumber);
                 GameObject canvas = GameObject.Find("Canvas").gameObject;
@@ -99,27 +99,27 @@ public class Service : MonoBehaviour {
             }
             else if (order_num == 2)
             {
-                _Coin = PlayerPrefs.GetInt("Coin", 0);
+                _Coin = PlayerPrefs.GetInt("coins", 0);
                 _Coin += 1000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                PlayerPrefs.SetInt("coins", _Coin);
             }
             else if (order_num == 3)
             {
-                _Coin = PlayerPrefs.GetInt("Coin", 0);
+                _Coin = PlayerPrefs.GetInt("coins", 0);
                 _Coin += 5000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                PlayerPrefs.SetInt("coins", _Coin);
             }
             else if (order_num == 4)
             {
-                _Coin = PlayerPrefs.GetInt("Coin", 0);
+                _Coin = PlayerPrefs.GetInt("coins", 0);
                 _Coin += 10000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                PlayerPrefs.SetInt("coins", _Coin);
             }
             else if (order_num == 5)
             {
-                _Coin = PlayerPrefs.GetInt("Coin", 0);
+                _Coin = PlayerPrefs.GetInt("coins", 0);
                 _Coin += 20000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                PlayerPrefs.SetInt("coins", _Coin);
             }
             order_num = 99;
         }
@@ -209,9 +209,9 @@ public class Service : MonoBehaviour {
         {
             if (order_num2 == 1) // Get 5000 coins
             {
-                _Coin = PlayerPrefs.GetInt("Coin", 0);
+                _Coin = PlayerPrefs.GetInt("coins", 0);
                 _Coin += 5000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                PlayerPrefs.SetInt("coins", _Coin);
             }
             else if (order_num2 == 2) // Get newlevel
             {
@@ -257,55 +257,55 @@ public class Service : MonoBehaviour {
         int num = int.Parse(str);
         if (num == 1)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 500;
         }
         else if (num == 2)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 1000;
         }
         else if (num == 3)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 1500;
         }
         else if (num == 4)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 2000;
         }
         else if (num == 5)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 2500;
         }
         else if (num == 6)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 3000;
         }
         else if (num == 7)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 3500;
         }
         else if (num == 8)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 4000;
         }
         else if (num == 9)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 4500;
         }
         else if (num == 10)
         {
-            _Coin = PlayerPrefs.GetInt("Coin", 0);
+            _Coin = PlayerPrefs.GetInt("coins", 0);
             _Coin += 5000;
         }
-        PlayerPrefs.SetInt("Coin", _Coin);
+        PlayerPrefs.SetInt("coins", _Coin);
     }
 
 
