@@ -101,7 +101,7 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy) continue;
                 if (go.name == name) return go;
-                if (name.Contains('/') && go.transform.parent == null)
+                if (name.Contains('/'))
                 {
                     string[] parts = name.Split('/', 2);
                     if (go.name == parts[0])
