@@ -144,6 +144,7 @@ public static class LevelScene {
         Item("SkateBoard", track, "SkateBoard", 18);
         Item("Barrier1", track, "Barrier", 20);
         Item("Barrier2", track, "Barrier", 25);
+        Item("Barrier3", track, "Barrier", 28);
         Item("SpeedUp", track, "speedup", 30);
         Item("Bucket", track, "Bucket", 35);
 
