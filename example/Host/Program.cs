@@ -20,6 +20,7 @@ static class Program
             if (words.Length == 0) continue;
             string arg = words.Length > 1 ? words[1] : "";
             Console.WriteLine("> " + line.Trim());
+            string scene = SceneManager.GetActiveScene().name;
             switch (words[0])
             {
                 case "click": Click(arg); break;
@@ -33,6 +34,8 @@ static class Program
                 default: Console.WriteLine("commands: click NAME, back, hit TAG, touch left|right|none, tilt X, wait SECONDS, screen, prefs KEY..."); continue;
             }
             Engine.Step();
+            // a newly loaded scene shows after its first frame
+            if (SceneManager.GetActiveScene().name != scene) Engine.Step();
         }
         if (Engine.quit) Console.WriteLine("(the game has ended)");
     }
