@@ -1,10 +1,7 @@
 // Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Transform, Behaviour,
 // MonoBehaviour): hierarchy, activity, components, Find, Instantiate, Destroy and DontDestroyOnLoad.
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
