@@ -66,7 +66,7 @@ namespace UnityEngine
             if (active == value) return;
             active = value;
             if (value) Engine.AwakeTree(this);
-            else Engine.StopCoroutinesIn(this);
+            else Engine.StopInactiveCoroutines();
         }
 
         public T GetComponent<T>() where T : class
