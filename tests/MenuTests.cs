@@ -121,6 +121,12 @@ public class MenuTests
         Click("BackToMenu");
         Assert.True(Shown("MainMenu"));
         Assert.False(Shown("CharachterSelection"));
+        Click("Agree");
+        Click("Play");
+        Click("Select");
+        Click("Level1");
+        Engine.Step();
+        Assert.Equal("第 1 关", Text("LevelCount"));
     }
 
     [Fact]

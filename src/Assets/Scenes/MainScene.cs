@@ -80,6 +80,7 @@ public static class MainScene {
         reward.rewardValue = Label("RewardValue", reward.rewardUI.transform, "0");
         Btn("RewardClose", reward.rewardUI.transform, () => reward.rewardUI.SetActive(false));
 
+        Btn("Play", menuBtns.transform, () => manager.CharachterSelectionScene.SetActive(true));
         Btn("ShopBtn", menuBtns.transform, () => shop.SetActive(true));
         Btn("RouletteBtn", menuBtns.transform, () => roulette.SetActive(true));
         Btn("MissionsBtn", menuBtns.transform, () => missions.SetActive(true));
