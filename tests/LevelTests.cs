@@ -136,6 +136,13 @@ public class LevelTests
         Assert.False(Shown("SkateBoardPlayer") || Shown("SkateBoardImage"));
         Assert.True(Shown("Player/Cab"));
         Assert.Equal(1, Pref("SkateBoard"));
+
+        Hit("heart");
+        Hit("Barrier");
+        Assert.False(Shown("Heart1"));
+        Engine.Run(2);
+        Assert.Equal(1, Speed);
+        Assert.Equal(0, Engine.exceptions);
     }
 
     [Fact]
@@ -191,6 +198,13 @@ public class LevelTests
         Click("Select");
         Assert.True(GameObject.Find("Level2").GetComponent<UnityEngine.UI.Button>().interactable);
         Assert.False(GameObject.Find("Level3").GetComponent<UnityEngine.UI.Button>().interactable);
+
+        Set("unlockstatus", 2);
+        Click("Level1");
+        Engine.Step();
+        Click("Touch");
+        Hit("End");
+        Assert.Equal(2, Pref("unlockstatus"));
     }
 
     [Fact]

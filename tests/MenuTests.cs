@@ -144,6 +144,11 @@ public class MenuTests
         Assert.Equal("Level", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal(4, mainmenumanager.levelnum);
         Assert.True(Shown("Level4") && Shown("ChooseControl"));
+
+        Menu(prefs: () => Set("unlockstatus", 15));
+        Click("Select");
+        Assert.True(GameObject.Find("Level15").GetComponent<Button>().interactable);
+        Assert.Equal(0, Engine.exceptions);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class heart : MonoBehaviour {
             {
 
             }
-            Barrier.hurt--;
+            if (Barrier.hurt > 0) Barrier.hurt--;
             heartaudio.Play();
             heartparticle.SetActive(true);
             other.gameObject.SetActive(false);

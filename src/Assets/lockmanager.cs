@@ -5,7 +5,7 @@ public class lockmanager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        for (int i = 1; i <= PlayerPrefs.GetInt("unlockstatus"); i++)
+        for (int i = 1; i <= PlayerPrefs.GetInt("unlockstatus") && i < buttons.Length; i++)
         {
             buttons[i].interactable = true;
             locks[i].SetActive(false);

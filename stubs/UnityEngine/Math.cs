@@ -112,6 +112,7 @@ namespace UnityEngine
             return d > 180f ? d - 360f : d;
         }
         public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
+        public static int Max(int a, int b) => a > b ? a : b;
     }
 
     public static class Random

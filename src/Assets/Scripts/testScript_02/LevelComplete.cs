@@ -34,7 +34,7 @@ public class LevelComplete : MonoBehaviour
             {
                 choosecontrol.touch = false;
                 choosecontrol.tilt = false;
-                PlayerPrefs.SetInt("unlockstatus", mainmenumanager.levelnum);
+                PlayerPrefs.SetInt("unlockstatus", Mathf.Max(PlayerPrefs.GetInt("unlockstatus"), mainmenumanager.levelnum));
                 anim = player.GetComponent<Animator>();
                 anim.SetBool("fall", true);
                 move = true;
