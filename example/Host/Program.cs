@@ -20,7 +20,7 @@ static class Program
             if (words.Length == 0) continue;
             string arg = words.Length > 1 ? words[1] : "";
             Console.WriteLine("> " + line.Trim());
-            string scene = SceneManager.GetActiveScene().name;
+            int scene = SceneManager.GetActiveScene().handle;
             switch (words[0])
             {
                 case "click": Click(arg); break;
@@ -29,13 +29,15 @@ static class Program
                 case "touch": Input.SetTouch(arg == "left" ? 0f : arg == "right" ? Screen.width - 1 : (float?)null); break;
                 case "tilt": Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0); break;
                 case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); continue;
-                case "screen": foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects()) Print(root.transform, ""); continue;
+                case "screen":
+                    Console.WriteLine($"time scale {Time.timeScale}, volume {AudioListener.volume}, skybox {(RenderSettings.skybox ? RenderSettings.skybox.name : "none")}");
+                    foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects()) Print(root.transform, ""); continue;
                 case "prefs": foreach (string key in arg.Split(' ', StringSplitOptions.RemoveEmptyEntries)) Console.WriteLine(key + " = " + (PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key, PlayerPrefs.GetInt(key).ToString()) : "(none)")); continue;
                 default: Console.WriteLine("commands: click NAME, back, hit TAG, touch left|right|none, tilt X, wait SECONDS, screen, prefs KEY..."); continue;
             }
             Engine.Step();
             // a newly loaded scene shows after its first frame
-            if (SceneManager.GetActiveScene().name != scene) Engine.Step();
+            if (SceneManager.GetActiveScene().handle != scene) Engine.Step();
         }
         if (Engine.quit) Console.WriteLine("(the game has ended)");
     }
@@ -62,6 +64,7 @@ static class Program
         string line = indent + t.gameObject.name;
         if (t.GetComponent<Text>() is Text text) line += " \"" + text.text + "\"";
         if (t.GetComponent<Button>() is Button button) line += button.interactable ? " [button]" : " [button, locked]";
+        if (t.gameObject.name == "Player" || t.gameObject.name == "Main Camera") line += $" at {t.position}, z {t.eulerAngles.z:0.#}";
         Console.WriteLine(line);
         foreach (Transform child in t) Print(child, indent + "  ");
     }
