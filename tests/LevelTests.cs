@@ -86,6 +86,7 @@ public class LevelTests
         Transform cam = Camera.main.transform;
         Assert.True(cam.position.z < z && cam.position.y > 0);
         Assert.InRange(cam.forward.z, 0.5f, 1f);
+        Assert.NotNull(System.Attribute.GetCustomAttribute(typeof(SmoothFollow), typeof(AddComponentMenu)));
         Hit("speedup");
         Assert.Equal(6, Speed);
         Hit("nextarray");

@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[AddComponentMenu("Camera-Control/Smooth Follow")]
 public class SmoothFollow : MonoBehaviour {
  
 	public Transform target;
@@ -7,8 +8,6 @@ public class SmoothFollow : MonoBehaviour {
 	public float height = 5.0f;
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
- 
-	[AddComponentMenu("Camera-Control/Smooth Follow")]
  
 	void  LateUpdate () 
 	{
