@@ -9,7 +9,7 @@ public class LevelTests
     static float Speed => Player.GetComponent<SplineWalker>().Speed;
 
     [Fact]
-    public void L1_LevelStartsWithItsSkyTextSaveButtonsAndTheMenuChoices()
+    public void LevelStartsWithItsSkyTextSaveButtonsAndTheMenuChoices()
     {
         Menu("0", () => { Set("unlockstatus", 5); Set("BuyJasper", 1); Set("BuyCab3", 1); Set("BuyGoogle2", 1); });
         Click("Left");
@@ -31,7 +31,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L1_SpawnersShowTheirItemOneTimeInFive()
+    public void SpawnersShowTheirItemOneTimeInFive()
     {
         Menu();
         int[] shown = new int[4];
@@ -47,7 +47,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L2_ControlChoiceWaitsThenTouchOrTiltSteer()
+    public void ControlChoiceWaitsThenTouchOrTiltSteer()
     {
         Menu();
         Click("Select");
@@ -76,7 +76,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L3_PlayerRunsSpeedsUpCameraFollowsAndTriggersShowWhatIsNext()
+    public void PlayerRunsSpeedsUpCameraFollowsAndTriggersShowWhatIsNext()
     {
         Menu(prefs: () => Set("daily1", 1));
         Level(1);
@@ -98,7 +98,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L4_PickUpsCountAndTheirEffectsEnd()
+    public void PickUpsCountAndTheirEffectsEnd()
     {
         Menu();
         Level(1);
@@ -147,7 +147,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L5_FirstBarrierStopsAndRunsOnSecondFails()
+    public void FirstBarrierStopsAndRunsOnSecondFails()
     {
         Menu();
         Level(1, "Tilt");
@@ -175,7 +175,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L6_EndUnlocksTheLevelShowsCompleteAndVideoTriplesCoins()
+    public void EndUnlocksTheLevelShowsCompleteAndVideoTriplesCoins()
     {
         Menu();
         Level(1);
@@ -209,7 +209,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L7_PauseResumeAndPanelsLoadTheRightScene()
+    public void PauseResumeAndPanelsLoadTheRightScene()
     {
         Menu(prefs: () => Set("unlockstatus", 13));
         Level(14);
@@ -235,7 +235,7 @@ public class LevelTests
     [InlineData("0", 2, true)]
     [InlineData("0", 0, false)]
     [InlineData("1", 0, true)]
-    public void L7_SaveMeSpendsAKeyOrAVideoElseShowsNotEnough(string video, int keys, bool saved)
+    public void SaveMeSpendsAKeyOrAVideoElseShowsNotEnough(string video, int keys, bool saved)
     {
         Menu(video, () => Set("keys", keys));
         Level(1);

@@ -7,7 +7,7 @@ using static Game;
 public class MenuTests
 {
     [Fact]
-    public void M1_StartUpShowsLoadingThenMenuAndPolicyOnce()
+    public void StartUpShowsLoadingThenMenuAndPolicyOnce()
     {
         Environment.SetEnvironmentVariable("SHOW_VIDEO_BUTTON", "0");
         Engine.Reset();
@@ -35,7 +35,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_ArrowsCycleEachTabBothWaysAndShowPurchaseState()
+    public void ArrowsCycleEachTabBothWaysAndShowPurchaseState()
     {
         Menu();
         Click("Right");
@@ -78,7 +78,7 @@ public class MenuTests
     [InlineData("CabsTab Right", "BuyCab2", "bottle", 20, "BuyCab2", "NotEnoughBottles", 0.5f)]
     [InlineData("CabsTab Left", "BuyCab3", "bottle", 40, "BuyCab3", "NotEnoughBottles", 0.5f)]
     [InlineData("GoggleTab Right", "BuyGoggle2", "bottle", 40, "BuyGoogle2", "NotEnoughBottles", 0.5f)]
-    public void M3_BuyPaysWhenEnoughElseShowsTipAndChangesNothing(string browse, string button, string currency, int price, string bought, string tip, float tipTime)
+    public void BuyPaysWhenEnoughElseShowsTipAndChangesNothing(string browse, string button, string currency, int price, string bought, string tip, float tipTime)
     {
         Menu(prefs: () => Set(currency, price - 1));
         foreach (string name in browse.Split(' ')) Click(name);
@@ -96,7 +96,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_SelectTakesBoughtItemsFallsBackOtherwiseAndBackReturns()
+    public void SelectTakesBoughtItemsFallsBackOtherwiseAndBackReturns()
     {
         Menu(prefs: () => Set("BuyCab2", 1));
         Click("Right");
@@ -130,7 +130,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_LevelsUpToUnlockStatusPlusOneOpenTheLevel()
+    public void LevelsUpToUnlockStatusPlusOneOpenTheLevel()
     {
         Menu(prefs: () => Set("unlockstatus", 3));
         Click("Select");
@@ -152,7 +152,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_TotalsShowPrefsAndFreeGiftsPay()
+    public void TotalsShowPrefsAndFreeGiftsPay()
     {
         Menu(prefs: () => { Set("coins", 7); Set("keys", 3); Set("bottle", 2); });
         Assert.Equal(("7", "3", "2"), (Text("TotalCoins"), Text("TotalKeys"), Text("Totalbottles")));
@@ -166,7 +166,7 @@ public class MenuTests
     [Theory]
     [InlineData("1")]
     [InlineData("0")]
-    public void M7_RouletteLandsOnARewardAndPaysIt(string video)
+    public void RouletteLandsOnARewardAndPaysIt(string video)
     {
         Menu(video, () => Set("PrivacyPolicy", 1));
         Click("RouletteBtn");
@@ -201,7 +201,7 @@ public class MenuTests
     [InlineData(6, "coins 50000 BuyCab3 1", "coins", 60000)]
     [InlineData(7, "coins 1000000 BuyGoogle2 1", "coins", 1020000)]
     [InlineData(8, "coins 5000000 bottle 50", "coins", 5025000)]
-    public void M8_EachMissionCompletesAtItsThresholdOnce(int done, string needs, string reward, int paid)
+    public void EachMissionCompletesAtItsThresholdOnce(int done, string needs, string reward, int paid)
     {
         string[] n = needs.Split(' ');
         for (int i = 0; i < n.Length; i += 2)
@@ -227,14 +227,14 @@ public class MenuTests
     }
 
     [Fact]
-    public void M9_CompletedDailiesAreHidden()
+    public void CompletedDailiesAreHidden()
     {
         Menu(prefs: () => { Set("daily1", 1); Set("daily7", 1); });
         for (int i = 1; i <= 7; i++) Assert.Equal(i != 1 && i != 7, Shown("Daily" + i));
     }
 
     [Fact]
-    public void M10_DailyRewardVideoPaysAMultipleOfFive()
+    public void DailyRewardVideoPaysAMultipleOfFive()
     {
         Menu();
         Click("panReward");
@@ -246,7 +246,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M11_OneMusicObjectLivesAcrossScenes()
+    public void OneMusicObjectLivesAcrossScenes()
     {
         Menu();
         GameObject music = GameObject.Find("QWaterPartyMusicManager");

@@ -7,7 +7,7 @@ public class SdkTests
     static Service Service => Camera.main.GetComponent<Service>();
 
     [Fact]
-    public void S1_PurchasesReachTheSdkUnpaidChangesNothingPaidAddsCoins()
+    public void PurchasesReachTheSdkUnpaidChangesNothingPaidAddsCoins()
     {
         Menu(prefs: () => { Set("PrivacyPolicy", 1); Set("coins", 10); });
         Click("ShopBtn");
@@ -39,7 +39,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S1_FirstPackRecordsItselfAndHidesItsButton()
+    public void FirstPackRecordsItselfAndHidesItsButton()
     {
         Menu(prefs: () => Set("PrivacyPolicy", 1));
         Click("ShopBtn");
@@ -53,7 +53,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S2_CommentPaysCoinsOrRecordsTheNewLevel()
+    public void CommentPaysCoinsOrRecordsTheNewLevel()
     {
         Menu(prefs: () => Set("PrivacyPolicy", 1));
         Click("Comment");
@@ -66,7 +66,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S3_ExchangeCodeIsRefusedAndAnAcceptedIdPays()
+    public void ExchangeCodeIsRefusedAndAnAcceptedIdPays()
     {
         Menu(prefs: () => { Set("PrivacyPolicy", 1); Set("coins", 1); });
         Click("Cdkey");
@@ -77,7 +77,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S4_SwitchesLandInGlobalValueAndNoticesReachTheSdk()
+    public void SwitchesLandInGlobalValueAndNoticesReachTheSdk()
     {
         Menu("0", () => Set("PrivacyPolicy", 1));
         Assert.Equal((0, 1), (GlobalValue.VideoAppear, GlobalValue.CommentAppear));
@@ -91,7 +91,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S5_BackExitsOnlyWithLevelSelectionClosed()
+    public void BackExitsOnlyWithLevelSelectionClosed()
     {
         Menu();
         Click("Select");

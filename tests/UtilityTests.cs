@@ -6,7 +6,7 @@ using Xunit;
 public class UtilityTests
 {
     [Fact]
-    public void U1_ArraysAndVectorRoundTripThroughPlayerPrefs()
+    public void ArraysAndVectorRoundTripThroughPlayerPrefs()
     {
         PlayerPrefs.DeleteAll();
         Assert.True(PlayerPrefsExtend.SetBoolArray("b", true, false));
@@ -25,7 +25,7 @@ public class UtilityTests
     }
 
     [Fact]
-    public void U1_MissingKeysGiveDefaultsAndEmptyArraysAreRefused()
+    public void MissingKeysGiveDefaultsAndEmptyArraysAreRefused()
     {
         PlayerPrefs.DeleteAll();
         Assert.Equal(new[] { 0, 0, 0 }, PlayerPrefsExtend.GetIntArray("none", 0, 3));
@@ -40,7 +40,7 @@ public class UtilityTests
     }
 
     [Fact]
-    public void U2_InventoryDescribesItsEmptyMaps()
+    public void InventoryDescribesItsEmptyMaps()
     {
         Assert.Equal("{purchaseMap:{},skuMap:{}}", new OnePF.Inventory().ToString());
     }
