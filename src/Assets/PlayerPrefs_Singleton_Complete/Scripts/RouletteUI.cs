@@ -63,7 +63,7 @@ public class RouletteUI : MonoBehaviour
         RewardViewBase.gameObject.SetActive(false);
 
         StartCoroutine(ShowStartButtonAnimation());
-        StartSpinButton.onClick.AddListener(() => { StartSssR(); });
+        StartSpinButton.onClick.AddListener(() => { OnClickStartSpin(); });
 
 		BackButton.onClick.AddListener(()=> { this.gameObject.SetActive(false); });
 
@@ -90,7 +90,7 @@ public class RouletteUI : MonoBehaviour
         }
     }
 
-    public void StartSssR()
+    public void OnClickStartSpin()
     {
         if(GlobalValue.VideoAppear == 1)
         {
@@ -160,17 +160,17 @@ public class RouletteUI : MonoBehaviour
         RewardViewIcon.gameObject.SetActive(true);
         RewardViewIcon.transform.DOScale(1f, 0.7f).SetEase(Ease.OutBack).SetDelay(0.45f);
 		//this part created to spawn coins one after another
-		GameObject ojb4 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x,RewardViewBase.position.y+1f,0), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
-		GameObject ojb3 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x,RewardViewBase.position.y-1f,0), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
-		GameObject ojb2 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x+1f,RewardViewBase.position.y,0), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
-		GameObject ojb1 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x-1f,RewardViewBase.position.y,0), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
+		GameObject coin4 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x,RewardViewBase.position.y+1f,0), Quaternion.identity, RewardViewBase);
+		GameObject coin3 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x,RewardViewBase.position.y-1f,0), Quaternion.identity, RewardViewBase);
+		GameObject coin2 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x+1f,RewardViewBase.position.y,0), Quaternion.identity, RewardViewBase);
+		GameObject coin1 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x-1f,RewardViewBase.position.y,0), Quaternion.identity, RewardViewBase);
 
 		yield return new WaitForSeconds(1f);
 
-		ojb1.transform.DOMove(targetPos.position,0.9f).OnComplete(()=> Destroy(ojb1));
-		ojb2.transform.DOMove(targetPos.position,1.3f).OnComplete(()=> Destroy(ojb2));
-		ojb3.transform.DOMove(targetPos.position,1.6f).OnComplete(()=> Destroy(ojb3));
-		ojb4.transform.DOMove(targetPos.position,1.8f).OnComplete(()=> Destroy(ojb4));
+		coin1.transform.DOMove(targetPos.position,0.9f).OnComplete(()=> Destroy(coin1));
+		coin2.transform.DOMove(targetPos.position,1.3f).OnComplete(()=> Destroy(coin2));
+		coin3.transform.DOMove(targetPos.position,1.6f).OnComplete(()=> Destroy(coin3));
+		coin4.transform.DOMove(targetPos.position,1.8f).OnComplete(()=> Destroy(coin4));
         yield return new WaitForSeconds(2f);
 
         RewardViewBase.gameObject.SetActive(false);
@@ -181,20 +181,17 @@ public class RouletteUI : MonoBehaviour
     }
     public void RewardOfAddCoinsOne()
     {
-        int pl = PlayerPrefs.GetInt("coins") + 100;
-        PlayerPrefs.SetInt("coins", pl);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 100);
         TotalCoins.instance.totalcoins.text = PlayerPrefs.GetInt("coins").ToString();
     }
     public void RewardOfAddCoinsTwo()
     {
-        int pl = PlayerPrefs.GetInt("coins") + 200;
-        PlayerPrefs.SetInt("coins", pl);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 200);
         TotalCoins.instance.totalcoins.text = PlayerPrefs.GetInt("coins").ToString();
     }
     public void RewardOfAddCoinsThree()
     {
-        int pl = PlayerPrefs.GetInt("coins") + 300;
-        PlayerPrefs.SetInt("coins", pl);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 300);
         TotalCoins.instance.totalcoins.text = PlayerPrefs.GetInt("coins").ToString();
     }
 }
