@@ -6,7 +6,7 @@ public class GlobalValue : MonoBehaviour {
     public static int CommentAppear;
     public static int GetNoTest_BL;
     public static int GetShowAdsLevel;
-    public static int UITpyeAppear;
+    public static int UITypeAppear;
     // Records kept in PlayerPrefs "TheRecordNumber" (0: first pack bought, 6: comment new level)
     public static int[] TheRecordNumber = new int[10];
 }

@@ -29,8 +29,8 @@ public class Service : MonoBehaviour {
         CallVideoAppeared();
         CallCommentAppeared();
 
-        GameObject canvaS = GameObject.Find("Canvas").gameObject;
-        levelSelected = canvaS.transform.Find("LevelSElection").gameObject;
+        GameObject canvas = GameObject.Find("Canvas");
+        levelSelected = canvas.transform.Find("LevelSElection").gameObject;
     }
 	#region Java Call
 
@@ -83,8 +83,8 @@ public class Service : MonoBehaviour {
     }
     public void GetPayCallback(string str)
     {
-        bool bDate = bool.Parse(str);
-        if (bDate == true)
+        bool succeeded = bool.Parse(str);
+        if (succeeded == true)
         {
             if (order_num == 1)
             {
@@ -93,7 +93,7 @@ public class Service : MonoBehaviour {
                 PlayerPrefs.SetInt("coins", _Coin);
                 GlobalValue.TheRecordNumber[0] = 1;
                 PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobalValue.TheRecordNumber);
-                GameObject canvas = GameObject.Find("Canvas").gameObject;
+                GameObject canvas = GameObject.Find("Canvas");
                 GameObject buy = canvas.transform.Find("MainMenuBackground/Shop/MainMenuShop(Clone)/Commodity1/Buy1").gameObject;
                 buy.SetActive(false);
             }
@@ -149,8 +149,8 @@ public class Service : MonoBehaviour {
 
     public void GetVideoCallback(string str)
     {
-        bool bDate = bool.Parse(str);
-        if (bDate == true)
+        bool succeeded = bool.Parse(str);
+        if (succeeded == true)
         {
             if (order_num1 == 1)
             {
@@ -176,10 +176,10 @@ public class Service : MonoBehaviour {
             else if (order_num1 == 5) // double coins
             {
                 int num = LevelComplete.instance.CompleteCoin;
-                int cc = int.Parse(LevelManager.instance.Coins.text);
-                cc = cc + num * 2;
-                LevelManager.instance.Coins.text = cc.ToString();
-                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + cc);
+                int coins = int.Parse(LevelManager.instance.Coins.text);
+                coins = coins + num * 2;
+                LevelManager.instance.Coins.text = coins.ToString();
+                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + coins);
             }            
             else if (order_num1 == 6)  // Roulette
             {
@@ -187,9 +187,8 @@ public class Service : MonoBehaviour {
             }
             else if (order_num1 == 7)  // Daily Reward
             {
-                int num2 = DailyRewardController.Instance.GetRandomReward();
-                int anum = num2 / 5 * 5;
-                RewardUIManager.instance.ShowRewardUI(anum);
+                int reward = DailyRewardController.Instance.GetRandomReward();
+                RewardUIManager.instance.ShowRewardUI(reward / 5 * 5);
             }
 
             order_num1 = 99;
@@ -204,8 +203,8 @@ public class Service : MonoBehaviour {
     }
     public void GetCmCallback(string str)
     {
-        bool bDate = bool.Parse(str);
-        if (bDate == true)
+        bool succeeded = bool.Parse(str);
+        if (succeeded == true)
         {
             if (order_num2 == 1) // Get 5000 coins
             {
@@ -382,11 +381,11 @@ public class Service : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "menuW")
         {
             CallUIType();
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 SceneManager.LoadScene("New Scene");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("New Scene 1");
             }
@@ -421,7 +420,7 @@ public class Service : MonoBehaviour {
     public void GetUIType(string str)
     {
         int num = int.Parse(str);
-        GlobalValue.UITpyeAppear = num;
+        GlobalValue.UITypeAppear = num;
     }
 
     public void OpenInfo()

@@ -81,10 +81,10 @@ public class SdkTests
     {
         Menu("0", () => Set("PrivacyPolicy", 1));
         Assert.Equal((0, 1), (GlobalValue.VideoAppear, GlobalValue.CommentAppear));
-        GlobalValue.GetNoTest_BL = GlobalValue.GetShowAdsLevel = GlobalValue.UITpyeAppear = 9;
+        GlobalValue.GetNoTest_BL = GlobalValue.GetShowAdsLevel = GlobalValue.UITypeAppear = 9;
         foreach (string button in new[] { "NoTestBL", "ShowAdsLevel", "UIType", "ShowAds", "CheckAgain", "InMenu", "InGame", "Toast", "MoreGame", "InfoBtn" })
             Click(button);
-        Assert.Equal((0, 0, 1), (GlobalValue.GetNoTest_BL, GlobalValue.GetShowAdsLevel, GlobalValue.UITpyeAppear));
+        Assert.Equal((0, 0, 1), (GlobalValue.GetNoTest_BL, GlobalValue.GetShowAdsLevel, GlobalValue.UITypeAppear));
         foreach (string call in new[] { "show_Inter_Ad", "checkSendFlag_Again", "in_Maps_Screen", "in_Game_Screen", "showToast 你好", "JD_MoreGame" })
             Assert.Contains("[SDK] " + call, Output.ToString());
         Assert.True(Shown("Information"));
