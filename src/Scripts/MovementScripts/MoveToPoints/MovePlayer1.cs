@@ -24,7 +24,7 @@ public class MovePlayer1 : MonoBehaviour {
 
 	void Start ()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
     /// <summary>
@@ -57,9 +57,9 @@ public class MovePlayer1 : MonoBehaviour {
 		if(choosecontrol.touch)
 		{
 			tilt = Mathf.Lerp(tilt, targetTilt, 2 * Time.deltaTime);
-			Vector3 tilt1 = transform.eulerAngles;
-			tilt1.z = tilt;
-			transform.eulerAngles = tilt1;
+			Vector3 eulerAngles = transform.eulerAngles;
+			eulerAngles.z = tilt;
+			transform.eulerAngles = eulerAngles;
 		}
         else if (choosecontrol.tilt)
         {
