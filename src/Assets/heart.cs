@@ -4,7 +4,7 @@ public class heart : MonoBehaviour {
 
     void OnTriggerEnter (Collider other)
     {
-        if (other.GetComponent<Collider>().tag == "heart")
+        if (other.tag == "heart")
         {
             other.gameObject.SetActive(false);
             if(Barrier.hurt == 1)

@@ -11,7 +11,7 @@ public class key : MonoBehaviour {
     }
     void OnTriggerEnter (Collider other)
     {
-        if (other.GetComponent<Collider>().tag == "key")
+        if (other.tag == "key")
         {
             other.gameObject.SetActive(false);
             PlayerPrefs.SetInt("keys", PlayerPrefs.GetInt("keys")+1);

@@ -35,7 +35,7 @@ public class skateboard : MonoBehaviour {
     }
     private void OnTriggerEnter(Collider other)
     {
-        if(other.GetComponent<Collider>().tag == "SkateBoard")
+        if(other.tag == "SkateBoard")
         {
             other.gameObject.SetActive(false);
             CabPlayer.SetActive(false);

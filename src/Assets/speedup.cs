@@ -13,7 +13,7 @@ public class speedup : MonoBehaviour {
 	}
     void OnTriggerEnter (Collider other)
     {
-        if(other.GetComponent<Collider>().tag == "speedup")
+        if(other.tag == "speedup")
         {
             print ("hahaha");
             gameObject.GetComponent<SplineWalker> ().Speed = 6;
