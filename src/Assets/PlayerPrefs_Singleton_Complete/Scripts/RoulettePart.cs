@@ -16,7 +16,7 @@ public class RoulettePart : MonoBehaviour
     {
         float minDeg = -reward.accumulationProb * 360f;
         float maxDeg = -(reward.accumulationProb + reward.probability) * 360f;
-        float rad = (maxDeg - minDeg) * 0.5f;
+        float halfDeg = (maxDeg - minDeg) * 0.5f;
 
         // Baseの円グラフの向き・中身を決める。
         Base.fillAmount = reward.probability;
@@ -30,9 +30,9 @@ public class RoulettePart : MonoBehaviour
         message.color = reward.textColor;
         subText.color = reward.textColor;
         icon.color = reward.textColor;
-        message.transform.localRotation = Quaternion.Euler(0f, 0f, rad);
-        subText.transform.localRotation = Quaternion.Euler(0f, 0f, rad);
-        icon.transform.localRotation = Quaternion.Euler(0f, 0f, rad);
+        message.transform.localRotation = Quaternion.Euler(0f, 0f, halfDeg);
+        subText.transform.localRotation = Quaternion.Euler(0f, 0f, halfDeg);
+        icon.transform.localRotation = Quaternion.Euler(0f, 0f, halfDeg);
 
     }
 }

@@ -120,9 +120,9 @@ public class RouletteUI : MonoBehaviour
         RewardData reward = rewards.FirstOrDefault(r => r.accumulationProb + r.probability >= probability) ?? rewards[0];
 
         float min = reward.accumulationProb * 360f;
-        float rad = reward.probability * 360f;
+        float arc = reward.probability * 360f;
         int loop = Random.Range(12, 18);
-        float dest = loop * 360 + Mathf.Lerp(min, min + rad, Random.value * 0.8f + 0.1f);
+        float dest = loop * 360 + Mathf.Lerp(min, min + arc, Random.value * 0.8f + 0.1f);
 
         var angle = rouletteRotaterBase.localRotation.eulerAngles.z;
 
